@@ -13,6 +13,7 @@ public class Btn : MonoBehaviour {
 	/// </summary>
 	public static int numItems = -1;
 	public static int selection;
+	static bool released = true;
 	public static string back = "Menu";
 	public string startText;
 	
@@ -35,7 +36,7 @@ public class Btn : MonoBehaviour {
 		// option stays on screen, so it keeps its highlight.
 		if(goTo != "option"){ //do not reset the selection if it's an option, that is bad
 			selection = -1;
-			numItems = 0;
+			numItems = -1;
 		}
 		
 		if(goTo == "Game"){
@@ -55,12 +56,18 @@ public class Btn : MonoBehaviour {
 		// The Back button only listens for the cancel keys and skips the selection handling below.
 		if(goTo == "Back"){
 			if(forwardBackKey(false)){
-				Application.LoadLevel(back);
+				OnMouseDown();
 			}else{
 				return;
 			}
 		}
-		//handle controller navigation
+		//handle controller navigation: the first button to see a press of up or down moves the
+		//selection once for the whole screen, wrapping over 0..numItems
+		if(MenuNav.down() || MenuNav.up()){
+			if(released){selection = MenuNav.down() ? (selection >= numItems ? 0 : selection + 1) : (selection <= 0 ? numItems : selection - 1); released = false;}
+		}else{
+			released = true;
+		}
 		if(selection == index && forwardBackKey(true)){
 			OnMouseDown();
 		}

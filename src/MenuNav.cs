@@ -136,14 +136,14 @@ public class MenuNav: MonoBehaviour
 	}
 	
 	//returns true if the up key or the vertical axis is held up
-	static bool up(){
+	public static bool up(){
 		if(Input.GetKey("up")){return true;}
 		if(Input.GetAxis("Vertical") > 0.2f){return true;}
 		return false;
 	}
 	
 	//returns true if the down key or the vertical axis is held down
-	static bool down(){
+	public static bool down(){
 		if(Input.GetKey("down")){return true;}		
 		if(Input.GetAxis("Vertical") < -0.2f){return true;}
 		return false;

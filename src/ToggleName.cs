@@ -34,7 +34,7 @@ public class ToggleName : MonoBehaviour {
 			if(toggle.isOn){
 				PlayGamesPlatform.Activate();
 				LeaderBoards.Authenticate();
-			}else{
+			}else if(LeaderBoards.authenticated){
 				LeaderBoards.authenticated = false;
 				((PlayGamesPlatform)Social.Active).SignOut();
 			}

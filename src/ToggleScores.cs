@@ -15,6 +15,7 @@ public class ToggleScores : MonoBehaviour {
 	void Awake () {
 		// Scores always open in normal mode with an empty prefix.
 		Score.modePrefix = string.Empty;
+		mode = true;
 		if (!Score.hardModeUnlocked()) {
 			Destroy(GameObject.Find("Label"));
 			Destroy(gameObject);
