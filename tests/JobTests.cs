@@ -167,7 +167,7 @@ public class JobTests {
 	public void ScreenEffectsRun() {
 		string[] s = Play("wait 3\nwait 1.5\n", "classic");
 		string[] items = { "Quit", "Scores", "Options", "Hard", "Play" };
-		for (int i = 0; i < 5; i++) Assert.Contains(items[i] + ": ", s[1].Split('\n').First(l => l.Contains(((i + 1) / 6f).ToString("0.00") + ", 0.00)")));
+		for (int i = 0; i < 5; i++) Assert.Matches(items[i] + $": .* at \\(0.50, {(i + 1) / 6f:0.00}, 0.00\\)", s[1]);
 		Assert.Contains("Hint: \"Arrow keys and Enter, or click\" RGBA(1.00, 1.00, 1.00, 0.00)", s[2]);
 		Assert.Contains("Hint: \"Arrow keys and Enter, or click\" RGBA(1.00, 1.00, 1.00, 1.00)", s[3]);
 		Assert.Contains("Fader: colour RGBA(0.00, 0.00, 0.00, 0.9", s[1]);
