@@ -17,10 +17,6 @@ public class splash : MonoBehaviour {
 
 	void Update () {
 
-		if (timer > 0f) {
-			timer -= Time.deltaTime;
-		}
-
 		if (Time.timeSinceLevelLoad > 8f) {
 			if (!DisplayAd.vidPlaying) {
 				// Stamps adtime even when no video played, so the next attempt waits 8 hours.

@@ -33,7 +33,7 @@ public class JobTests {
 	[Fact]
 	public void SplashFadesOutThenOpensTheMenu() {
 		Prefs("online=on", "adtime=" + DateTime.Now.Ticks);
-		string[] s = Play("wait 1.2\nwait 1\n");
+		string[] s = Play("wait 2.2\nwait 1\n");
 		Assert.Contains("Splash: picture RGBA(1.00, 1.00, 1.00, 1.00)", s[1]);
 		Assert.Matches(@"Splash: picture RGBA\(1.00, 1.00, 1.00, 0.[1-9]", s[2]);
 		Assert.StartsWith("Menu", s[3]);
@@ -77,7 +77,7 @@ public class JobTests {
 		Assert.DoesNotContain("Play Games", s[5]);
 		Assert.EndsWith("Play Games: signed in\n", s[6]);
 		Assert.EndsWith("Play Games: signed out\n", s[7]);
-		s = Play("wait 2\nclick Options\n", "classic");
+		s = Play("wait 3.1\nclick Options\n", "classic");
 		Assert.Contains("\"Sound: off\"", s[3]);
 		Assert.Contains("\"Online: off\"", s[3]);
 		Assert.Contains("music stopped", s[1]);
@@ -140,7 +140,7 @@ public class JobTests {
 		Assert.Contains("Play Games: signed in", s[0]);
 		Assert.Matches("\"Sound: off\".*\nToggle: toggle off", s[4]);
 		Assert.Matches("\"Online: off\".*\nToggle: toggle off", s[5]);
-		s = Play("wait 2\n");
+		s = Play("wait 3.1\n");
 		Assert.DoesNotContain("Play Games", string.Concat(s));
 		Assert.Matches("\"Sound: off\".*\nToggle: toggle off", s[2]);
 		Assert.Matches("\"Online: off\".*\nToggle: toggle off", s[2]);
