@@ -40,12 +40,12 @@ public class MenuScreen: MonoBehaviour
 		//get keys
 		string[] names = new string[screens.Count];
 		screens.Keys.CopyTo(names, 0);
-		RectTransform screenToTransfer;
+		RectTransform screen;
 		for(int j = 0; j < names.Length; j++){
 			//check if screen exists
-			if(screens.TryGetValue(names[j], out screenToTransfer)){
+			if(screens.TryGetValue(names[j], out screen)){
 				//get buttons on screen and set interactable to true for the current one and false for others
-				Button[] btns = screenToTransfer.GetComponentsInChildren<Button>();
+				Button[] btns = screen.GetComponentsInChildren<Button>();
 				for(int i = 0; i < btns.Length; i++){
 					// Screens are matched by name, not by reference, so only buttons on the screen
 					// registered as currentName become interactable.
